@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GaltatoResolution : Singleton<GaltatoResolution> {
+
+	public GaltatoResolution () {
+	}
+}

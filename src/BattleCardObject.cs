@@ -43,6 +43,8 @@ public class BattleCardObject : MonoBehaviour {
 	
 	public void RunFireAnimation()
 	{
+		fireAnimation.gameObject.SetActive(true);
+		TweenAlpha.Begin(fireAnimation.gameObject,FireAnimationTime,FireAlpha);
 	}
 	
 	public void HideFireObject()

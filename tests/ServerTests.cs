@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Job 1 in remote mode and job 11, through the server stand-in.
+public class ServerTests
+{
+	private static GameServer Serve(string files = null)
+	{
+		return GameServer.Start(0, files ?? Path.Combine(AppContext.BaseDirectory, "files"));
+	}
+
+	[Fact]
+	public void RemoteFirstStartFetchesTheBundlesAndTheDatabaseFromTheServer()
+	{
+		GameServer server = Serve();
+		try
+		{
+			string data = Game.NewData();
+			Game.Start(data, remote: true, port: server.Port);
+			Assert.True(Game.Find("TitleScreen/TapToStart").activeSelf);
+			Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "files", "LangunaData.db")), File.ReadAllBytes(Path.Combine(data, "LangunaData.db")));
+			Game.Run("click TapToStart", "wait 1");
+			Assert.Equal("card_02_n", Game.Texture("HomeScreen/CardList/HomeCard(Clone)"));
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void ATitleDownloadThatFailsIsLoggedAndTheTitleStays()
+	{
+		GameServer server = Serve(Game.NewData());
+		try
+		{
+			Game.Start(Game.NewData(), remote: true, port: server.Port);
+			Assert.Equal(1, Game.Count("AssetBundle - WWW download:404"));
+			Assert.Equal("Title", Application.loadedLevelName);
+			Assert.False(Game.Find("TitleScreen/TapToStart").activeSelf);
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void ResetDataPutsTheServersBackupInPlaceOfTheSavedDatabase()
+	{
+		GameServer server = Serve();
+		try
+		{
+			Game.Home(server.Port);
+			Game.Exec("update user_info set level = 7");
+			Game.Run("gui Debug", "gui Reset Data");
+			Assert.Equal("Home", Application.loadedLevelName);
+			Assert.Equal("1", Game.Sql("select level from user_info"));
+			Assert.Equal(1, Game.User.userLevel);
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
+
+	[Fact]
+	public void SetFullStrengthFillsTheStaminaOfTheLevel()
+	{
+		Game.Home();
+		Game.Exec("update user_info set level = 3, strength = 0");
+		Game.Run("gui Debug", "gui Set Full Strength");
+		Assert.Equal("Home", Application.loadedLevelName);
+		Assert.Equal("40", Game.Sql("select strength from user_info"));
+		Assert.Contains("Set Full Strength", Player.Show());
+		Game.Run("gui Hide Debug", "wait 0.1");
+		Assert.DoesNotContain("Set Full Strength", Player.Show());
+	}
+}

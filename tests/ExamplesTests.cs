@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -31,11 +34,26 @@ public class ExamplesTests
 	}
 
 	[Fact]
-	public void TheQueuedAtlasBundleIsFetchedAndInstantiated()
+	public void QueuedAtlasBundlesAreFetchedOneAtATimeAndInstantiated()
 	{
-		Game.Start(Game.NewData(), "Examples");
-		Assert.NotNull(Game.Find("Fantasy Atlas(Clone)"));
-		Assert.Null(Game.Find<LoadAssetFromBundle>("AtlasLoader"));
+		Game.log = new StringWriter();
+		Console.SetError(Game.log);
+		Player.Setup(Game.NewData(), "http://127.0.0.1:9", false);
+		Engine.LoadScene("Examples");
+		GameObject loader = Game.Find("AtlasLoader");
+		LoadAssetFromBundle first = loader.AddComponent<LoadAssetFromBundle>();
+		first.QueueBundleDownload("Fantasy Atlas", "Atlas01.unity3d", 1);
+		first.baseURL = "file://" + Application.streamingAssetsPath + "/AssetBundlesAndroid/";
+		List<LoadAssetFromBundle> queue = (List<LoadAssetFromBundle>)typeof(LoadAtlasFromServer)
+			.GetField("assetsToLoad", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(loader.GetComponent<LoadAtlasFromServer>());
+		queue.Add(first);
+		for (int frame = 0; frame < 10; frame++)
+		{
+			Engine.Frame();
+			Assert.True(loader.GetComponentsInChildren<LoadAssetFromBundle>().Count(l => l.HasDownloadStarted && !l.IsDownloadDone) <= 1);
+		}
+		Assert.Equal(2, Engine.Objects.Count(go => go.name == "Fantasy Atlas(Clone)"));
+		Assert.Null(loader.GetComponent<LoadAssetFromBundle>());
 	}
 
 	[Fact]

@@ -7,12 +7,6 @@ public static class NGUITools
 	public static GameObject AddChild (GameObject parent, GameObject prefab)
 	{
 		GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
-		if (go == null)
-		{
-			Debug.LogError("NGUITools.AddChild: the prefab could not be copied");
-			return null;
-		}
-
 		Transform t = go.transform;
 		if (parent != null) t.parent = parent.transform;
 		t.localPosition = Vector3.zero;

@@ -40,6 +40,7 @@ public class ShakeAnimation : MonoBehaviour {
     public void InitShakeAnimation(float shakeAmount, float decreaseTime, Vector3 originalPos, float shakeTime)
     {
         isShake = true;
+        this.shakeAmount = shakeAmount;
         decreaseFactor = decreaseTime;
         this.originalPos = originalPos;
         shake = shakeTime;

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -125,7 +126,7 @@ public class QuestBattleTests
 	}
 
 	[Fact]
-	public void EachCardShowsItsFireFadingToFireAlpha()
+	public void EachCardShakesByShakeAmountAndShowsItsFireFadingToFireAlpha()
 	{
 		Game.Home();
 		Game.Run("click Battle", "wait 1", "click Start");
@@ -133,7 +134,15 @@ public class QuestBattleTests
 		for (int frame = 0; frame < 300 && !fire.gameObject.activeSelf; frame++)
 			Engine.Frame();
 		Assert.True(fire.gameObject.activeSelf);
-		Game.Run("wait 1");
+		Transform art = Game.Find("BattleScreen/MyArmy/Cards/Card1/Art").transform;
+		float most = 0;
+		for (int frame = 0; frame < 30; frame++)
+		{
+			Engine.Frame();
+			Vector3 p = art.localPosition;
+			most = Math.Max(most, (float)Math.Sqrt(p.x * p.x + p.y * p.y + p.z * p.z));
+		}
+		Assert.InRange(most, 1f, BattleCardObject.ShakeAmount);
 		Assert.Equal(BattleCardObject.FireAlpha, fire.alpha, 3);
 	}
 }

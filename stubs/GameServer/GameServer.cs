@@ -65,16 +65,11 @@ public class GameServer
 		stream.Flush();
 	}
 
-	// Proxy form ("http://host/a/b.ext") or origin form ("/a/b.ext") -> full path in files/, or null
+	// The file of files/ named by the request path's last segment, in proxy or origin form, or null
 	string FindFile(string target)
 	{
 		int q = target.IndexOfAny(new char[] { '?', '#' });
 		if (q >= 0) target = target.Substring(0, q);
-		int scheme = target.IndexOf("://", StringComparison.Ordinal);
-		if (scheme >= 0) {
-			int slash = target.IndexOf('/', scheme + 3);
-			target = slash >= 0 ? target.Substring(slash) : "/";
-		}
 		string name = Uri.UnescapeDataString(target.Substring(target.LastIndexOf('/') + 1));
 		if (name == "" || name == "." || name == ".." || name.IndexOfAny(new char[] { '/', '\\', '\0' }) >= 0) return null;
 		string full = Path.Combine(filesDir, name);

@@ -36,10 +36,7 @@ public class ExamplesTests
 	[Fact]
 	public void QueuedAtlasBundlesAreFetchedOneAtATimeAndInstantiated()
 	{
-		Game.log = new StringWriter();
-		Console.SetError(Game.log);
-		Player.Setup(Game.NewData(), "http://127.0.0.1:9", false);
-		Engine.LoadScene("Examples");
+		Game.Build(Game.NewData(), "Examples");
 		GameObject loader = Game.Find("AtlasLoader");
 		LoadAssetFromBundle first = loader.AddComponent<LoadAssetFromBundle>();
 		first.QueueBundleDownload("Fantasy Atlas", "Atlas01.unity3d", 1);
@@ -78,10 +75,7 @@ public class ExamplesTests
 	[Fact]
 	public void AnUnknownItemIdIsWarnedAbout()
 	{
-		Game.log = new StringWriter();
-		Console.SetError(Game.log);
-		Player.Setup(Game.NewData(), "http://127.0.0.1:9", false);
-		Engine.LoadScene("Examples");
+		Game.Build(Game.NewData(), "Examples");
 		Game.Find<EquipItems>("Character").itemIDs = new int[] { 1, 99 };
 		Engine.Frame();
 		Assert.Equal(1, Game.Count("Can't resolve the item ID of 99"));

@@ -16,13 +16,20 @@ static class Game
 		return Directory.CreateTempSubdirectory("game").FullName;
 	}
 
-	// Builds the scene and runs frames until its first work is done.
-	public static void Start(string data, string scene = "Title", bool remote = false, int port = 9, float wait = 1)
+	// Builds the scene, before its first frame.
+	public static void Build(string data, string scene, bool remote = false, int port = 9)
 	{
 		log = new StringWriter();
 		Console.SetError(log);
 		Player.Setup(data, "http://127.0.0.1:" + port, remote);
-		Player.Start(scene);
+		Engine.LoadScene(scene);
+	}
+
+	// Builds the scene and runs frames until its first work is done.
+	public static void Start(string data, string scene = "Title", bool remote = false, int port = 9, float wait = 1)
+	{
+		Build(data, scene, remote, port);
+		Engine.Frame();
 		Engine.Wait(wait);
 	}
 

@@ -150,11 +150,9 @@ public class HomeTests
 	[Fact]
 	public void TheBackgroundFitsTheScreen()
 	{
-		Game.log = new StringWriter();
-		Console.SetError(Game.log);
-		Player.Setup(Game.NewData(), "http://127.0.0.1:9", false);
+		Game.Build(Game.NewData(), "Title");
 		Screen.height = 1136;
-		Player.Start("Title");
+		Engine.Frame();
 		Assert.Equal(1136, Game.Find<UITexture>("Background").height);
 		Assert.Equal(757, Game.Find<UITexture>("Background").width);
 	}

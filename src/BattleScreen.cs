@@ -164,6 +164,7 @@ public class BattleScreen : GameScene
 	public void HideLoseArmy()
 	{
 		CheckBattleResult();
+		SetCardLevel();
 		if(isWin)
 		{
 			myArmy.ShowArmyResult();
@@ -180,8 +181,6 @@ public class BattleScreen : GameScene
 			myArmy.HideArmy();
 			battleArmy.ShowArmyResult();
 		}
-		
-		SetCardLevel();
 	}
 	
 	public void ViewResult(string message,string rsSpriteName)

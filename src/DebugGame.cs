@@ -54,7 +54,7 @@ public class DebugGame : MonoBehaviour
 			
 			if(GUI.Button(new Rect(10,20+3*heightBtn,widthBtn,heightBtn),"Reset Data"))
 			{
-				ResetDatabase();
+				StartCoroutine(ResetDatabase());
 			}
 		
 		}
@@ -67,12 +67,12 @@ public class DebugGame : MonoBehaviour
 		}
 	}
 	
-	public void ResetDatabase()
+	public IEnumerator ResetDatabase()
 	{
 		 	string downloadURL = "http://203.0.113.10:8080/unity-shared/ragna/android/LangunaDataBackup.db";
 		 
 			www = new WWW(downloadURL);
-			Download(www);
+			yield return StartCoroutine(Download(www));
 			
 			if(www.error != null)
 			{

@@ -126,7 +126,11 @@ public class TitleScreen : GameScene
             if (requestDownload.error != null)
             {
                 isDownloading = false;
-                throw new Exception("AssetBundle - WWW download:" + requestDownload.error);
+                Debug.LogError("AssetBundle - WWW download:" + requestDownload.error);
+                requestDownload = null;
+                yield return new WaitForSeconds(3f);
+                LoadAllAssetFromServer();
+                yield break;
             }
             else
             {
@@ -159,7 +163,11 @@ public class TitleScreen : GameScene
             if (requestDownload.error != null)
             {
                 isDownloading = false;
-                throw new Exception("AssetBundle - WWW download:" + requestDownload.error);
+                Debug.LogError("AssetBundle - WWW download:" + requestDownload.error);
+                requestDownload = null;
+                yield return new WaitForSeconds(3f);
+                LoadAllAssetFromServer();
+                yield break;
             }
             else
             {
@@ -186,7 +194,6 @@ public class TitleScreen : GameScene
         }
         else
         {
-            PlayerPrefs.SetInt("IsDownloadResources", 1);
             CheckDownloadDatabase();
         }
     }
@@ -238,7 +245,11 @@ public class TitleScreen : GameScene
             if (requestDownload.error != null)
             {
                 isDownloading = false;
-                throw new Exception("AssetBundle - WWW download:" + requestDownload.error);
+                Debug.LogError("AssetBundle - WWW download:" + requestDownload.error);
+                requestDownload = null;
+                yield return new WaitForSeconds(3f);
+                CheckDownloadDatabase();
+                yield break;
             }
             else
             {
@@ -252,6 +263,7 @@ public class TitleScreen : GameScene
                 {
                     Debug.LogError("Database exits!");
                 }
+                PlayerPrefs.SetInt("IsDownloadResources", 1);
             }
             requestDownload.Dispose();
             requestDownload = null;

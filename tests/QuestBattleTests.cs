@@ -114,12 +114,13 @@ public class QuestBattleTests
 		Assert.Equal("2", Game.Sql("select current_battle from user_info"));
 		Assert.Equal("3", Game.Sql("select level from user_card where card_id = 2"));
 
-		// Won against a card already owned: it levels up; the third result shows an interstitial.
+		// Won against a card already owned: it levels up as an own card and as the card won; the third
+		// result shows an interstitial.
 		Game.User.currentBattle = 1;
 		Application.LoadLevel("Battle");
 		Game.Run("wait 1", "click Start", "wait 12");
 		Assert.Equal("1", Game.Sql("select count(*) from user_card where card_id = 1"));
-		Assert.Equal("3", Game.Sql("select level from user_card where card_id = 1"));
+		Assert.Equal("4", Game.Sql("select level from user_card where card_id = 1"));
 		Assert.Equal(1, Game.Count("interstitial"));
 		Game.Run("click Quest");
 		Assert.Equal("Quest", Application.loadedLevelName);

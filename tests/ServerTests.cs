@@ -31,15 +31,25 @@ public class ServerTests
 	}
 
 	[Fact]
-	public void ATitleDownloadThatFailsIsLoggedAndTheTitleStays()
+	public void ATitleDownloadThatFailsIsLoggedAndTriedAgainAndResourcesCountAsDoneOnceTheDatabaseIsWritten()
 	{
-		GameServer server = Serve(Game.NewData());
+		string files = Game.NewData(), served = Path.Combine(AppContext.BaseDirectory, "files");
+		GameServer server = Serve(files);
 		try
 		{
 			Game.Start(Game.NewData(), remote: true, port: server.Port);
 			Assert.Equal(1, Game.Count("AssetBundle - WWW download:404"));
 			Assert.Equal("Title", Application.loadedLevelName);
 			Assert.False(Game.Find("TitleScreen/TapToStart").activeSelf);
+			foreach (string bundle in new[] { "card_01.unity3d", "card_02.unity3d" })
+				File.Copy(Path.Combine(served, bundle), Path.Combine(files, bundle));
+			Engine.Wait(4);
+			Assert.Equal("Database", Game.Text("TitleScreen/ProgressBar/PartName"));
+			Assert.Equal(0, PlayerPrefs.GetInt("IsDownloadResources"));
+			File.Copy(Path.Combine(served, "LangunaData.db"), Path.Combine(files, "LangunaData.db"));
+			Engine.Wait(4);
+			Assert.True(Game.Find("TitleScreen/TapToStart").activeSelf);
+			Assert.Equal(1, PlayerPrefs.GetInt("IsDownloadResources"));
 		}
 		finally
 		{
@@ -55,7 +65,7 @@ public class ServerTests
 		{
 			Game.Home(server.Port);
 			Game.Exec("update user_info set level = 7");
-			Game.Run("gui Debug", "gui Reset Data");
+			Game.Run("gui Debug", "gui Reset Data", "wait 1");
 			Assert.Equal("Home", Application.loadedLevelName);
 			Assert.Equal("1", Game.Sql("select level from user_info"));
 			Assert.Equal(1, Game.User.userLevel);

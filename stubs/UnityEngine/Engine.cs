@@ -15,6 +15,7 @@ namespace UnityEngine
 			public IEnumerator body;
 			public int frame;
 			public float until;
+			public Coroutine handle;
 		}
 
 		private static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -213,10 +214,10 @@ namespace UnityEngine
 		// Runs the coroutine to its first yield at once.
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
 		{
-			Routine r = new Routine { owner = owner, body = body };
+			Routine r = new Routine { owner = owner, body = body, handle = new Coroutine() };
 			if (Step(r))
 				routines.Add(r);
-			return new Coroutine();
+			return r.handle;
 		}
 
 		private static bool Step(Routine r)
@@ -238,13 +239,16 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Resumes not before the next frame; a download is waited for, as frames don't sleep.
+		// Resumes not before the next frame and the end of a coroutine it yields; a download is waited
+		// for, as frames don't sleep.
 		private static bool Ready(Routine r)
 		{
 			if (r.frame == frameCount)
 				return false;
 			if (r.body.Current is WaitForSeconds)
 				return Time.time >= r.until - 0.0001f;
+			if (r.body.Current is Coroutine)
+				return !routines.Exists(o => o.handle == r.body.Current);
 			WWW www = r.body.Current as WWW;
 			if (www != null)
 				www.Wait();

@@ -58,7 +58,7 @@ namespace UnityEngine
 
 		public float progress { get { return isDone ? 1f : 0f; } }
 
-		// Reading a result waits for the download to end.
+		// Waits for the download to end.
 		internal void Wait()
 		{
 			if (download == null)
@@ -74,9 +74,19 @@ namespace UnityEngine
 			download = null;
 		}
 
-		public string error { get { Wait(); return failure; } }
+		// As in Unity, no error is known and no data can be read before the download ends.
+		public string error { get { if (!isDone) return null; Wait(); return failure; } }
 
-		public byte[] bytes { get { Wait(); return data ?? new byte[0]; } }
+		public byte[] bytes
+		{
+			get
+			{
+				if (!isDone)
+					throw new Exception("WWW is not ready downloading yet");
+				Wait();
+				return data ?? new byte[0];
+			}
+		}
 
 		public int bytesDownloaded { get { return bytes.Length; } }
 

@@ -80,14 +80,13 @@ public class CardList : MonoBehaviour {
 	public Vector3 CaculatorPosByNoCard(int id)
 	{
 		Vector3 pos = GameConstant.CardStartPos;
-		pos.x += (id % 3) * 200;
-		pos.y -= (id / 3) * 240;
+		pos.x += (id % 3) * GameConstant.HomeCardWidth;
+		pos.y -= (id / 3) * GameConstant.HomeCardHeight;
 		return pos;
 	}
 	
 	/// <summary>
-	/// Sums the base attack of the listed cards, not the levelled attackbyLv; an empty list gives
-	/// 0.
+	/// Sums the levelled attack (attackbyLv) of the listed cards; an empty list gives 0.
 	/// </summary>
 	public double GetTotalAttack()
 	{

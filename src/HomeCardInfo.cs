@@ -26,8 +26,8 @@ public class HomeCardInfo : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shows the base attack and defence, with level out of a fixed 100, then loads the large card
-	/// art.
+	/// Shows the levelled attack and defence, with level out of a fixed 100, then loads the large
+	/// card art.
 	/// </summary>
 	public void InitCardInfoPopup(CardData data)
 	{

@@ -52,7 +52,7 @@ public class CountDownGoToBattle : Singleton<CountDownGoToBattle> {
 			System.TimeSpan time = System.TimeSpan.FromTicks(currentTime.Ticks - System.DateTime.Parse(lastBattleGetTime).Ticks);
 			int passTime = (int)time.TotalSeconds;
 			// Example: 50 seconds since the last battle leaves 130 to count down.
-			if(passTime >= 180)
+			if(passTime >= GameConstant.CountDownTime)
 			{
 				countdownLb.text = string.Empty;
 				isGoToBattle = true;
@@ -60,7 +60,7 @@ public class CountDownGoToBattle : Singleton<CountDownGoToBattle> {
 			else
 			{
 				isGoToBattle = false;
-				startTimeCountDown = (180 - passTime);
+				startTimeCountDown = (GameConstant.CountDownTime - passTime);
 				Debug.LogError(passTime);
 				isCountDown = true;
 			}

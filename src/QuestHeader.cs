@@ -36,14 +36,14 @@ public class QuestHeader : MonoBehaviour {
 		int currentStrength = Singleton<UserData>.Instance.userStrength;
 		// Maximum stamina starts at 30 and grows by 5 a level; level 3 gives 40, so 20 stamina
 		// fills half the bar.
-		int maxStrength = 30 + ((userLevel-1)*5);
+		int maxStrength = GameConstant.StartStrength + ((userLevel-1)*GameConstant.AddMaxStrengthByLevelUP);
 		if(isTween)
 		{
-			tweenStrength.InitTweenProgressBar(strengthBar.value, ((float)currentStrength/(float)maxStrength),1.5f);
+			tweenStrength.InitTweenProgressBar(strengthBar.value, (float)currentStrength/maxStrength,1.5f);
 		}
 		else
 		{
-			strengthBar.value = (float)currentStrength/(float)maxStrength;
+			strengthBar.value = (float)currentStrength/maxStrength;
 		}
 	}
 	
@@ -53,11 +53,11 @@ public class QuestHeader : MonoBehaviour {
 		if(isTween)
 		{
 			// Experience is shown out of a fixed 100 per level.
-			tweenExp.InitTweenProgressBar(expBar.value, (float)currentExp/100f,1.5f);
+			tweenExp.InitTweenProgressBar(expBar.value, (float)currentExp/GameConstant.MaxExp,1.5f);
 		}
 		else
 		{
-			expBar.value = (float)currentExp/100f;
+			expBar.value = (float)currentExp/GameConstant.MaxExp;
 		}
 	}
 	

@@ -86,7 +86,7 @@ public class QuestInfo : MonoBehaviour {
 	/// </summary>
 	public void FinishLevelUpAnimation()
 	{
-		int maxStrength = 30 + ((Singleton<UserData>.Instance.userLevel-1)*5);
+		int maxStrength = GameConstant.StartStrength + ((Singleton<UserData>.Instance.userLevel-1)*GameConstant.AddMaxStrengthByLevelUP);
 		Singleton<UserData>.Instance.userStrength = maxStrength;
 		Singleton<UserData>.Instance.UpdateUserData();
 		QuestScreen.instance.questHeader.SetStrengthBar(true);

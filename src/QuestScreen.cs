@@ -80,7 +80,6 @@ public class QuestScreen : GameScene {
 		}
 		
 		string questMessage = questData[Singleton<UserData>.Instance.currentQuest].quest_message;
-		int questId = questData[Singleton<UserData>.Instance.currentQuest].message_id;
 		string questBgName = "story_" + currentBg.ToString("00");
 		questInfo.InitQuestInfo(Singleton<UserData>.Instance.currentQuest,questMessage,questBgName);
 	}
@@ -113,8 +112,8 @@ public class QuestScreen : GameScene {
 		}
 		// Ten experience per quest, so ten quests per level. Any overflow above 100 carries over
 		// on level up.
-		Singleton<UserData>.Instance.userExper += 10;
-		if(Singleton<UserData>.Instance.userExper >= 100)
+		Singleton<UserData>.Instance.userExper += GameConstant.AddExpByGetQuest;
+		if(Singleton<UserData>.Instance.userExper >= GameConstant.MaxExp)
 		{
 			isLevelUp = true;
 		}
@@ -171,7 +170,7 @@ public class QuestScreen : GameScene {
 		else
 		{
 			int random = UnityEngine.Random.Range(0,10);
-			if(random < 1)
+			if(random < GameConstant.RateGoToBattle)
 			{
 				//effect battle
 				StartCoroutine(GoToBattle());
@@ -179,7 +178,7 @@ public class QuestScreen : GameScene {
 			else
 			{
 				int dropCard = UnityEngine.Random.Range(0,10);
-				if(dropCard < 1 && dropCardList.currentTexture < 4)
+				if(dropCard < GameConstant.RateDropCard && dropCardList.currentTexture < GameConstant.MaxDropCard)
 				{
 					CardData data = GetDropCard();
 					if(data != null)
@@ -205,7 +204,7 @@ public class QuestScreen : GameScene {
 		questInfo.RunLevelUpAnimation();
 		//userlevel++
 		isLevelUp = false;
-		Singleton<UserData>.Instance.userExper = Singleton<UserData>.Instance.userExper - 100;
+		Singleton<UserData>.Instance.userExper = Singleton<UserData>.Instance.userExper - GameConstant.MaxExp;
 		Singleton<UserData>.Instance.userLevel ++;
 		Debug.LogError(Singleton<UserData>.Instance.userLevel);
 	}
@@ -268,8 +267,8 @@ public class QuestScreen : GameScene {
 		if(isHave)
 		{
 			cardLv ++;
-			attack *= 1.1;
-			defence *= 1.1;
+			attack *= GameConstant.GoUpAttackByLV;
+			defence *= GameConstant.GoUpDefenceByLV;
 			sql = "update user_card set level = " + cardLv.ToString() + ",attack = " + attack.ToString(invariant) + ",defence = " + defence.ToString(invariant)
 				+ " where card_id = " + data.cardID.ToString();
 		}

@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 to 15: the Examples scene.
+// The Examples scene.
 public class ExamplesTests
 {
 	[Fact]

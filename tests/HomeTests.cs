@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 8 and 16: the title and the Home screen.
+// The title and the Home screen.
 public class HomeTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 and 10: quests and battles.
+// Quests and battles.
 public class QuestBattleTests
 {
 	private static void Quest()

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The rules under the jobs that need no scene.
+// The rules that need no scene.
 public class RuleTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Job 1 in remote mode and job 11, through the server stand-in.
+// The title in remote mode and the debug overlay, through the server stand-in.
 public class ServerTests
 {
 	private static GameServer Serve(string files = null)
